@@ -65,6 +65,13 @@ public class JobTests
         Host.Tap(car.name);
         Host.Wait(110);
         Assert.Equal(5f, car.speed);
+
+        game.score = 11;
+        CarS police = Game.Spawn(game, 8, model => model >= 70).GetComponent<CarS>();
+        Assert.Equal("Police", police.gameObject.tag);
+        Host.Tap(police.name);
+        Host.Wait(10);
+        Assert.Equal(5f, police.speed);
     }
 
     [Fact]
@@ -99,19 +106,18 @@ public class JobTests
     }
 
     [Fact]
-    public void PlayAgainClearsTheCarsAndTheShareMessage()
+    public void PlayAgainClearsTheCarsAndHidesShareBS()
     {
         manager game = Game.Start();
         Host.Tap("Play");
-        Game.Until(() => game.game == 2, 2000);
-        Host.Tap("ShareBS");
+        Game.Until(() => game.game == 2 && game.ShareBS.activeSelf, 2000);
 
         Assert.True(Host.Tap("Play again"));
 
         Assert.Equal(1, game.game);
         Assert.Equal(0, game.score);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Car"));
-        Assert.False(game.ShareBS.activeSelf || Game.Up("ShareBSSpawn(Clone)"));
+        Assert.False(game.ShareBS.activeSelf);
     }
 
     [Fact]
@@ -192,7 +198,7 @@ public class JobTests
     }
 
     [Fact]
-    public void ShareBSBringsUpTheShareMessage()
+    public void ShareBSBringsUpTheShareMessageUntilPlayAgain()
     {
         manager game = Game.Start();
         Host.Tap("Play");
@@ -202,6 +208,8 @@ public class JobTests
 
         Assert.False(game.ShareBS.activeSelf);
         Assert.True(Game.Up("ShareBSSpawn(Clone)"));
+        Host.Tap("Play again");
+        Assert.False(Game.Up("ShareBSSpawn(Clone)"));
     }
 
     [Fact]
@@ -211,8 +219,12 @@ public class JobTests
         Host.Tap("Play");
         Game.Until(() => game.game == 2 && game.RateUs.activeSelf, 2000);
 
+        var output = new System.IO.StringWriter();
+        System.Console.SetOut(output);
         Assert.True(Host.Tap("RateUs"));
+        System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
 
+        Assert.Contains("OpenURL market://details?id=com.PriveLor.Traffic", output.ToString());
         Assert.Equal(1, PlayerPrefs.GetInt("Rate"));
         Host.Wait(1);
         Assert.False(game.RateUs.activeSelf);
