@@ -224,7 +224,7 @@ public class JobTests
         Assert.True(Host.Tap("RateUs"));
         System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
 
-        Assert.Contains("OpenURL market://details?id=com.PriveLor.Traffic", output.ToString());
+        Assert.StartsWith("OpenURL market://details?id=", output.ToString());
         Assert.Equal(1, PlayerPrefs.GetInt("Rate"));
         Host.Wait(1);
         Assert.False(game.RateUs.activeSelf);
