@@ -28,9 +28,9 @@ public class CarS : MonoBehaviour
     {
         Manager = GameObject.Find("Manager");
         MS = (manager) Manager.GetComponent(typeof(manager));
-        // Both checks on game can never hold together, so this speed change never runs and every
-        // car keeps its set speed.
-        if ((((MS.game == 1)) && ((MS.game == 2)))) { speed += Random.Range(-0.5f, 0); }
+        // In a round (game 1) or after its crash (game 2) each car drives up to half a unit below
+        // its set speed; the intro's cars keep theirs.
+        if ((((MS.game == 1)) || ((MS.game == 2)))) { speed += Random.Range(-0.5f, 0); }
         maxSpeed = speed;
         rot = MS.rot;
         rb = GetComponent<Rigidbody>();

@@ -306,7 +306,12 @@ public class manager : MonoBehaviour
 					Play.SetActive(true);
 					Pause.SetActive(false);
 					Home.SetActive(false);
-					Social.SetActive(true);
+					// As at the start: social buttons only with a best above 5 (this round's score
+					// is saved as best below) and no page opened yet.
+					if ((score > 5 || PlayerPrefs.GetInt("Best") > 5) && PlayerPrefs.GetInt("Info") == 0)
+					{
+						Social.SetActive(true);
+					}
 					UnityEngine.Object.Destroy(GameObject.Find("ScoreBag"));
 					Vector3 position2 = GameObject.Find("BestScoreBag").transform.position;
 					GameObject.Find("BestScoreBag").transform.position = new Vector3(0.1f, position2.y, position2.z);

@@ -30,6 +30,9 @@ public class JobTests
         GameObject[] cars = GameObject.FindGameObjectsWithTag("Car");
         Assert.Equal(new[] { "car0", "car1", "car2" }, cars.Select(c => c.name).OrderBy(n => n));
         Assert.All(cars, c => Assert.NotNull(c.GetComponent<CarS>()));
+        float[] speeds = cars.Select(c => c.GetComponent<CarS>().speed).ToArray();
+        Assert.All(speeds, s => Assert.InRange(s, 4.5f, 5f));
+        Assert.Equal(3, speeds.Distinct().Count());
         Assert.DoesNotContain(Engine.objects, o => o.GetComponent<CarSpawner>() != null);
     }
 
@@ -54,6 +57,7 @@ public class JobTests
     {
         manager game = Game.Round();
         CarS car = Game.Spawn(game, 4).GetComponent<CarS>();
+        float own = car.speed;
 
         Host.Tap(car.name);
         Host.Wait(60);
@@ -64,14 +68,15 @@ public class JobTests
 
         Host.Tap(car.name);
         Host.Wait(110);
-        Assert.Equal(5f, car.speed);
+        Assert.Equal(own, car.speed);
 
         game.score = 11;
         CarS police = Game.Spawn(game, 8, model => model >= 70).GetComponent<CarS>();
         Assert.Equal("Police", police.gameObject.tag);
+        own = police.speed;
         Host.Tap(police.name);
         Host.Wait(10);
-        Assert.Equal(5f, police.speed);
+        Assert.Equal(own, police.speed);
     }
 
     [Fact]
@@ -159,7 +164,7 @@ public class JobTests
         Assert.True(Host.Tap("Home"));
 
         Assert.Equal(0, game.game);
-        Assert.True(game.Play.activeSelf && !game.Pause.activeSelf);
+        Assert.True(game.Play.activeSelf && !game.Pause.activeSelf && !game.Social.activeSelf);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Car"));
         Assert.Equal(1, PlayerPrefs.GetInt("Best"));
         Assert.Equal("1", Host.Panel("BestScoreBag"));
