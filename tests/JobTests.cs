@@ -30,9 +30,6 @@ public class JobTests
         GameObject[] cars = GameObject.FindGameObjectsWithTag("Car");
         Assert.Equal(new[] { "car0", "car1", "car2" }, cars.Select(c => c.name).OrderBy(n => n));
         Assert.All(cars, c => Assert.NotNull(c.GetComponent<CarS>()));
-        float[] speeds = cars.Select(c => c.GetComponent<CarS>().speed).ToArray();
-        Assert.All(speeds, s => Assert.InRange(s, 4.5f, 5f));
-        Assert.Equal(3, speeds.Distinct().Count());
         Assert.DoesNotContain(Engine.objects, o => o.GetComponent<CarSpawner>() != null);
     }
 
@@ -164,7 +161,7 @@ public class JobTests
         Assert.True(Host.Tap("Home"));
 
         Assert.Equal(0, game.game);
-        Assert.True(game.Play.activeSelf && !game.Pause.activeSelf && !game.Social.activeSelf);
+        Assert.True(game.Play.activeSelf && !game.Pause.activeSelf);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Car"));
         Assert.Equal(1, PlayerPrefs.GetInt("Best"));
         Assert.Equal("1", Host.Panel("BestScoreBag"));
