@@ -95,6 +95,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = 57.29578f;
+
         public static float Sin(float f) => (float)Math.Sin(f);
 
         public static float Cos(float f) => (float)Math.Cos(f);
