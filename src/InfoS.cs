@@ -12,7 +12,7 @@ public class InfoS : MonoBehaviour
     public virtual void Update()
     {
         // The message lasts about 151 frames, so how long it stays depends on frame rate.
-        if ((i > 150)) { UnityEngine.Object.Destroy(gameObject); }
+        if (i > 150) { UnityEngine.Object.Destroy(gameObject); }
         i += 1;
     }
 }

@@ -22,14 +22,14 @@ public class Lights : MonoBehaviour
     {
         // Time divided by duration times about pi, so one on/off cycle takes 2 times duration
         // seconds.
-        phi = Time.time / duration * 1 * 3.14f;
+        phi = Time.time / duration * 3.14f;
         amplitude = Mathf.Sin(phi) * 0.3f + 0.3f;
 
-        if ((((MS.pause == 0))))
+        if (MS.pause == 0)
         {
             // The light is on during the half of the cycle when the sine is zero or below; while
             // paused it keeps its last state.
-            if ((!((amplitude > 0.3f))))
+            if (amplitude <= 0.3f)
             {
                 lights.SetActive(true);
             }
