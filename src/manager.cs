@@ -114,9 +114,9 @@ public class manager : MonoBehaviour
 		Vector3 position = Pause.transform.position;
 		Pause.transform.position = new Vector3(res - 1.5f, position.y, position.z);
 		Vector3 position2 = SoundOn.transform.position;
-		SoundOn.transform.position = new Vector3((0f - res) + 1.5f, position2.y, position2.z);
+		SoundOn.transform.position = new Vector3(-res + 1.5f, position2.y, position2.z);
 		Vector3 position3 = SoundOff.transform.position;
-		SoundOff.transform.position = new Vector3((0f - res) + 1.5f, position3.y, position3.z);
+		SoundOff.transform.position = new Vector3(-res + 1.5f, position3.y, position3.z);
 		Vector3 position4 = Social.transform.position;
 		Social.transform.position = new Vector3(res - 4f, position4.y, position4.z);
 		// Social buttons appear only once the best score passes 5 and the social pages have not
@@ -148,7 +148,7 @@ public class manager : MonoBehaviour
 				{
 					// Between scores 11 and 64 the gap shrinks from 39 toward 34 ticks (score 30
 					// gives 40 - 2 = 38). Outside that range timeSs keeps its last value.
-					timeSs = (int)(40f - (float)(score - 10) * 0.1f);
+					timeSs = (int)(40f - (score - 10) * 0.1f);
 				}
 				time = 0;
 				CarSpawn();
@@ -159,28 +159,27 @@ public class manager : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (Input.GetMouseButtonDown(0))
 		{
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if (Physics.Raycast(ray, out hit))
 			{
-				if (hit.transform.name.ToString() == "Play")
+				if (hit.transform.name == "Play")
 				{
 					playI = 1;
 					PlayPress.SetActive(true);
 				}
-				else if (hit.transform.name.ToString() == "Play again")
+				else if (hit.transform.name == "Play again")
 				{
 					playAgainI = 1;
 					PlayAgainPress.SetActive(true);
 				}
-				else if (hit.transform.name.ToString() == "Home")
+				else if (hit.transform.name == "Home")
 				{
 					homeI = 1;
 					HomePress.SetActive(true);
 				}
-				else if (hit.transform.name.ToString() == "Pause" && pause == 0)
+				else if (hit.transform.name == "Pause" && pause == 0)
 				{
 					// The first tap on Pause freezes play and shows Home and the best score. The
 					// second tap hides Home and starts the countdown object, which sets pause back
@@ -192,39 +191,39 @@ public class manager : MonoBehaviour
 					Vector3 position = GameObject.Find("BestScoreBag").transform.position;
 					GameObject.Find("BestScoreBag").transform.position = new Vector3(0.1f, position.y, position.z);
 				}
-				else if (hit.transform.name.ToString() == "Pause" && pause == 1)
+				else if (hit.transform.name == "Pause" && pause == 1)
 				{
 					pause = 2;
 					Home.SetActive(false);
 					UnityEngine.Object.Instantiate(Pauser, new Vector3(0f, 0f, 0f), Quaternion.identity);
 				}
-				else if (hit.transform.name.ToString() == "On")
+				else if (hit.transform.name == "On")
 				{
 					SoundOn.SetActive(false);
 					SoundOff.SetActive(true);
 					PlayerPrefs.SetInt("Sound", 1);
 				}
-				else if (hit.transform.name.ToString() == "Off")
+				else if (hit.transform.name == "Off")
 				{
 					SoundOn.SetActive(true);
 					SoundOff.SetActive(false);
 					PlayerPrefs.SetInt("Sound", 0);
 				}
-				else if (hit.transform.name.ToString() == "IG")
+				else if (hit.transform.name == "IG")
 				{
 					IGI = 1;
 				}
-				else if (hit.transform.name.ToString() == "FB")
+				else if (hit.transform.name == "FB")
 				{
 					FBI = 1;
 				}
-				else if (hit.transform.name.ToString() == "ShareBS")
+				else if (hit.transform.name == "ShareBS")
 				{
 					ShareBS.SetActive(false);
 					newBestScore = 0;
 					UnityEngine.Object.Instantiate(ShareBSSpawn, new Vector3(0f, 0f, 0f), Quaternion.Euler(new Vector3(0f, 0f, 0f)));
 				}
-				else if (hit.transform.name.ToString() == "RateUs")
+				else if (hit.transform.name == "RateUs")
 				{
 					Application.OpenURL("market://details?id=com.PriveLor.Traffic");
 					PlayerPrefs.SetInt("Rate", 1);
@@ -252,7 +251,7 @@ public class manager : MonoBehaviour
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if (Physics.Raycast(ray, out hit))
 			{
-				if (hit.transform.name.ToString() == "Play" && playI == 1)
+				if (hit.transform.name == "Play" && playI == 1)
 				{
 					Play.SetActive(false);
 					score = 0;
@@ -269,7 +268,7 @@ public class manager : MonoBehaviour
 						Pause.SetActive(true);
 					}
 				}
-				else if (hit.transform.name.ToString() == "Play again" && playAgainI == 1)
+				else if (hit.transform.name == "Play again" && playAgainI == 1)
 				{
 					PlayAgain.SetActive(false);
 					Pause.SetActive(true);
@@ -292,7 +291,7 @@ public class manager : MonoBehaviour
 					SoundOn.SetActive(false);
 					SoundOff.SetActive(false);
 					newBestScore = 0;
-					if (ShareBS.activeSelf == flag)
+					if (ShareBS.activeSelf)
 					{
 						ShareBS.SetActive(false);
 					}
@@ -301,7 +300,7 @@ public class manager : MonoBehaviour
 						UnityEngine.Object.Destroy(GameObject.Find("ShareBSSpawn(Clone)"));
 					}
 				}
-				else if (hit.transform.name.ToString() == "Home" && homeI == 1)
+				else if (hit.transform.name == "Home" && homeI == 1)
 				{
 					Play.SetActive(true);
 					Pause.SetActive(false);
@@ -349,12 +348,12 @@ public class manager : MonoBehaviour
 						SoundOff.SetActive(true);
 					}
 				}
-				else if (hit.transform.name.ToString() == "IG" && IGI == 1)
+				else if (hit.transform.name == "IG" && IGI == 1)
 				{
 					UnityEngine.Object.Instantiate(IGPage, new Vector3(200f, 0f, 0f), Quaternion.Euler(new Vector3(0f, 0f, 0f)));
 					PlayerPrefs.SetInt("Info", 1);
 				}
-				else if (hit.transform.name.ToString() == "FB" && FBI == 1)
+				else if (hit.transform.name == "FB" && FBI == 1)
 				{
 					UnityEngine.Object.Instantiate(FBPage, new Vector3(100f, 0f, 0f), Quaternion.Euler(new Vector3(0f, 0f, 0f)));
 					PlayerPrefs.SetInt("Info", 1);
@@ -394,13 +393,13 @@ public class manager : MonoBehaviour
 			BestScore(PlayerPrefs.GetInt("Best"));
 			newBestScore = 1;
 		}
-		if (!PlayAgain.activeSelf && !Play.activeSelf && Best.activeSelf == flag && pause != 1)
+		if (!PlayAgain.activeSelf && !Play.activeSelf && Best.activeSelf && pause != 1)
 		{
 			Best.SetActive(false);
 			Vector3 position3 = GameObject.Find("BestScoreBag").transform.position;
 			GameObject.Find("BestScoreBag").transform.position = new Vector3(100f, position3.y, position3.z);
 		}
-		if ((game == 0 || game == 2) && PlayAgain.activeSelf == flag)
+		if ((game == 0 || game == 2) && PlayAgain.activeSelf)
 		{
 			PlayAgain.SetActive(false);
 			Best.SetActive(false);
@@ -652,12 +651,12 @@ public class manager : MonoBehaviour
 		// adds 1.8.
 		if (digits > 3)
 		{
-			clone.transform.localScale = new Vector3(6.8f + (float)(digits - 3) * 0.9f, 3.51f, 0.001f);
+			clone.transform.localScale = new Vector3(6.8f + (digits - 3) * 0.9f, 3.51f, 0.001f);
 		}
 		for (int i = 0; i < digits; i++)
 		{
 			number = GameObject.Find("No" + best % 10);
-			number = (GameObject)UnityEngine.Object.Instantiate(number, new Vector3((float)(digits - 1) * 0.45f - (float)i * 0.9f, 6.74f, -13.42f), Quaternion.Euler(new Vector3(40f, 0f, 0f)));
+			number = (GameObject)UnityEngine.Object.Instantiate(number, new Vector3((digits - 1) * 0.45f - i * 0.9f, 6.74f, -13.42f), Quaternion.Euler(new Vector3(40f, 0f, 0f)));
 			number.transform.parent = clone.transform;
 			// Integer division: 345 becomes 34, then 3.
 			best = (best - best % 10) / 10;
@@ -673,7 +672,7 @@ public class manager : MonoBehaviour
 		}
 		// Anchored on the left screen edge, using res from Start, with the panel and its digits
 		// shifted right as the digit count grows.
-		clone = (GameObject)UnityEngine.Object.Instantiate(ScoreBag, new Vector3((0f - res) + 1.5f, 7.4f, -1.74f), Quaternion.Euler(new Vector3(40f, 0f, 0f)));
+		clone = (GameObject)UnityEngine.Object.Instantiate(ScoreBag, new Vector3(-res + 1.5f, 7.4f, -1.74f), Quaternion.Euler(new Vector3(40f, 0f, 0f)));
 		clone.name = "ScoreBag";
 		while (score / Mathf.Pow(10f, digits) >= 1f)
 		{
@@ -683,13 +682,13 @@ public class manager : MonoBehaviour
 		{
 			digits = 1;
 		}
-		clone.transform.localScale = new Vector3(1.4f + (float)(digits - 1) * 1.3f, 1.27f, 0.001f);
+		clone.transform.localScale = new Vector3(1.4f + (digits - 1) * 1.3f, 1.27f, 0.001f);
 		Vector3 position = clone.transform.position;
-		clone.transform.position = new Vector3(position.x + 0.45f * (float)(digits - 1), position.y, position.z);
+		clone.transform.position = new Vector3(position.x + 0.45f * (digits - 1), position.y, position.z);
 		for (int i = 0; i < digits; i++)
 		{
 			number = GameObject.Find("No" + score % 10);
-			number = (GameObject)UnityEngine.Object.Instantiate(number, new Vector3((0f - res) + 1.5f - (float)i * 0.9f + (float)(digits - 1) * 0.9f, 7.4f, -1.77f), Quaternion.Euler(new Vector3(40f, 0f, 0f)));
+			number = (GameObject)UnityEngine.Object.Instantiate(number, new Vector3(-res + 1.5f - i * 0.9f + (digits - 1) * 0.9f, 7.4f, -1.77f), Quaternion.Euler(new Vector3(40f, 0f, 0f)));
 			// The negative x scale mirrors the digit, presumably to suit how the templates face
 			// the camera.
 			number.transform.localScale = new Vector3(-0.9f, 0.9f, -0.0001f);
@@ -704,7 +703,7 @@ public class manager : MonoBehaviour
 	/// </summary>
 	public virtual void OnCollisionEnter(Collision col)
 	{
-		if (col.gameObject.name.ToString() == "ScoreHit" && (game == 1 || game == 3))
+		if (col.gameObject.name == "ScoreHit" && (game == 1 || game == 3))
 		{
 			score++;
 		}
