@@ -23,8 +23,4 @@ public class Sound : MonoBehaviour
 			GetComponent<AudioSource>().mute = true;
 		}
 	}
-
-    public virtual void Main()
-    {
-    }
 }

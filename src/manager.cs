@@ -708,8 +708,4 @@ public class manager : MonoBehaviour
 			score++;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -59,8 +59,4 @@ public class pauser : MonoBehaviour
 		}
 		i++;
 	}
-
-    public virtual void Main()
-    {
-    }
 }

@@ -12,7 +12,6 @@ public class tutorial : UnityEngine.MonoBehaviour
     public UnityEngine.GameObject FoSlide;
     private UnityEngine.GameObject Manager;
     private manager MS;
-    public tutorial() { }
     public virtual void Start()
     {
         this.Manager = UnityEngine.GameObject.Find("Manager");
